@@ -282,6 +282,7 @@ public class SceneModeScript : MonoBehaviour {
 				FadeInOutScript.StartAlphaFade( Color.black, false, 2.0f ,0f);
 				lebelname = "GameMain";
 				ass = 1;
+				typenum = 10;	// モード移行のカウントダウンへ
 			}else{
 				typenum = 3;
 				ass = 0;

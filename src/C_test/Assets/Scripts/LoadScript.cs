@@ -86,6 +86,7 @@ public class LoadScript : MonoBehaviour {
 		// Singleton
 		instanse = this;
 		t2d = new Texture2D[size];
+		texts = new string[size];	// 前回のLoadSaveDataで短くなった配列を戻す
 		for (int i = 0; i < size; i++) {
 			t2d [i] = new Texture2D (0, 0);
 			savetext [i] = string.Empty;
