@@ -34,14 +34,14 @@ public class LoadScreenTests {
 	[Fact]
 	public void TitleAsksOnlyWhenComingFromTheGameAndSaveGoesToSaveScene() {
 		using Game game = new Game();
-		game.Run("pref from SaveScene", "scene LoadScene", "wait 0.5");
+		game.Run("pref from GameMain", "scene LoadScene", "wait 0.5");
 		Assert.Contains("label 440 300 400 40 タイトルに戻りますか？\n", game.Run("click 1190 500", "wait 0.1", "show"));
 		Assert.EndsWith("level GameTitle\n", game.Run("click 560 400", "wait 1.2"));
-		string direct = game.Run("scene LoadScene", "wait 0.5", "show", "click 1190 500", "wait 1.2");
+		string direct = game.Run("pref from First", "scene LoadScene", "wait 0.5", "show", "click 1190 500", "wait 1.2");
 		Assert.DoesNotContain("button 1118 391", direct);
 		Assert.DoesNotContain("タイトルに戻りますか？", direct);
 		Assert.EndsWith("level GameTitle\n", direct);
-		Assert.EndsWith("Load\naudio sys_yes\nlevel SaveScene\n", game.Run("pref from GameMain", "scene LoadScene", "wait 0.5", "click 1190 420", "wait 1.2"));
+		Assert.EndsWith("Load\naudio sys_yes\nlevel SaveScene\n", game.Run("pref from SaveScene", "scene LoadScene", "wait 0.5", "click 1190 420", "wait 1.2"));
 	}
 
 	[Fact]
