@@ -720,6 +720,7 @@ public class SceneModeScript : MonoBehaviour {
 			}
 		}
 		catch(FileNotFoundException) { // ファイルが無かった場合の処理
+			figtexts = new string[0];	// 既読Sceneなし
 			Debug.Log("ファイルが無いためレッツアンコンフォタブです。");
 		}
 	}
