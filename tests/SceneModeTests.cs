@@ -12,7 +12,7 @@ public class SceneModeTests {
 		Assert.Equal(20, Engine.drawn.Count(d => d.kind == "button" && d.rect.width == 180));
 		Assert.DoesNotContain("audio", fromFirst);
 		Assert.Contains("audio bgm_scene (loop)\n", game.Run("pref from GameTitle", "scene SceneMode", "wait 1.2"));
-		// No DidScene yet: nothing seen.
+		// DidScene gone: nothing seen.
 		System.IO.File.Delete(game.Material + "/SaveData/DidScene");
 		Assert.Contains("label 202 47 20 20 0\n", game.Run("scene SceneMode", "wait 1.2", "show"));
 	}
