@@ -43,12 +43,12 @@ public class FirstScript : MonoBehaviour {
 			cfwcnt = 0;
 			if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9) {
 				float a = 1280 * Screen.currentResolution.height;
-				float b = (float)a / Screen.currentResolution.width;
+				float b = a / Screen.currentResolution.width;
 				Screen.SetResolution (1280, (int)b, true);
 			}
 			else {
 				float a = 720 * Screen.currentResolution.width;
-				float b = (float)a / Screen.currentResolution.height;
+				float b = a / Screen.currentResolution.height;
 				Screen.SetResolution ((int)b, 720, true);
 			}
 		}
@@ -96,13 +96,13 @@ public class FirstScript : MonoBehaviour {
 		if (Screen.fullScreen) {
 			if (Screen.currentResolution.height * 16 > Screen.currentResolution.width * 9) {
 				float a = Screen.width * Screen.currentResolution.height;
-				float b = (float)a / Screen.currentResolution.width;
+				float b = a / Screen.currentResolution.width;
 				Screen.SetResolution (1280, 720, false);
 				Screen.SetResolution (1280, (int)b, true);
 			}
 			else {
 				float a = Screen.height * Screen.currentResolution.width;
-				float b = (float)a / Screen.currentResolution.height;
+				float b = a / Screen.currentResolution.height;
 				Screen.SetResolution (1280, 720, false);
 				Screen.SetResolution ((int)b, 720, true);
 			}
