@@ -60,11 +60,11 @@ public class SceneModeScript : MonoBehaviour {
 			if (Screen.currentResolution.height*16 > Screen.currentResolution.width*9) {
 				float t1 = 1280 * Screen.currentResolution.height;
 				float wh1 = t1 / Screen.currentResolution.width;
-				winaspy = ((wh1)-720)/2;
+				winaspy = (wh1-720)/2;
 			}else{
 				float t1 = 720 * Screen.currentResolution.width;
 				float wh1 = t1 / Screen.currentResolution.height;
-				winaspx = ((wh1)-1280)/2;
+				winaspx = (wh1-1280)/2;
 			}
 		}
 	}
@@ -330,13 +330,13 @@ public class SceneModeScript : MonoBehaviour {
 				if (Screen.currentResolution.height*16>Screen.currentResolution.width*9) {
 					float t1 = Screen.width*Screen.currentResolution.height;
 					float wh1 = t1/Screen.currentResolution.width;
-					Screen.SetResolution(1280, (int)(wh1), true);
-					winaspy = ((wh1)-720)/2;
+					Screen.SetResolution(1280, (int)wh1, true);
+					winaspy = (wh1-720)/2;
 				}else{
 					float t1 = Screen.height*Screen.currentResolution.width;
 					float wh1 = t1/Screen.currentResolution.height;
-					Screen.SetResolution((int)(wh1), 720, true);
-					winaspx = ((wh1)-1280)/2;
+					Screen.SetResolution((int)wh1, 720, true);
+					winaspx = (wh1-1280)/2;
 				}
 				SetPos();
 			}else{
@@ -364,13 +364,13 @@ public class SceneModeScript : MonoBehaviour {
 				if (Screen.currentResolution.height*16>Screen.currentResolution.width*9) {
 					float t1 = Screen.width*Screen.currentResolution.height;
 					float wh1 = t1/Screen.currentResolution.width;
-					Screen.SetResolution(1280, (int)(wh1), true);
-					winaspy = ((wh1)-720)/2;
+					Screen.SetResolution(1280, (int)wh1, true);
+					winaspy = (wh1-720)/2;
 				}else{
 					float t1 = Screen.height*Screen.currentResolution.width;
 					float wh1 = t1/Screen.currentResolution.height;
-					Screen.SetResolution((int)(wh1), 720, true);
-					winaspx = ((wh1)-1280)/2;
+					Screen.SetResolution((int)wh1, 720, true);
+					winaspx = (wh1-1280)/2;
 				}
 			}
 		}
@@ -385,14 +385,14 @@ public class SceneModeScript : MonoBehaviour {
 					float t1 = Screen.width*Screen.currentResolution.height;
 					float wh1 = t1/Screen.currentResolution.width;
 					Screen.SetResolution(1280, 720, false);
-					Screen.SetResolution(1280, (int)(wh1), true);
-					winaspy = ((wh1)-720)/2;
+					Screen.SetResolution(1280, (int)wh1, true);
+					winaspy = (wh1-720)/2;
 				}else{
 					float t1 = Screen.height*Screen.currentResolution.width;
 					float wh1 = t1/Screen.currentResolution.height;
 					Screen.SetResolution(1280, 720, false);
-					Screen.SetResolution((int)(wh1), 720, true);
-					winaspx = ((wh1)-1280)/2;
+					Screen.SetResolution((int)wh1, 720, true);
+					winaspx = (wh1-1280)/2;
 				}
 				SetPos();
 			}else{

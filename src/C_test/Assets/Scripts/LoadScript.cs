@@ -377,7 +377,7 @@ public class LoadScript : MonoBehaviour {
 					float width =Screen.height*Screen.currentResolution.width;
 					float x = width/Screen.currentResolution.height;
 					Screen.SetResolution((int)x,720,true);
-					winaspx = (x-(1280.0f))/2.0f;
+					winaspx = (x-1280.0f)/2.0f;
 				}
 				SetPos();
 			}else{
@@ -410,7 +410,7 @@ public class LoadScript : MonoBehaviour {
 					float width =Screen.height*Screen.currentResolution.width;
 					float x = width/Screen.currentResolution.height;
 					Screen.SetResolution((int)x,720,true);
-					winaspx = (x-(1280.0f))/2.0f;
+					winaspx = (x-1280.0f)/2.0f;
 				}
 			}
 		}
@@ -436,7 +436,7 @@ public class LoadScript : MonoBehaviour {
 					float x = width/Screen.currentResolution.height;
 					Screen.SetResolution(1280,720,false);
 					Screen.SetResolution((int)x,720,true);
-					winaspx = (x-(1280.0f))/2.0f;
+					winaspx = (x-1280.0f)/2.0f;
 				}
 				SetPos();
 			}else{
