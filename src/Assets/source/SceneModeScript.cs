@@ -92,8 +92,6 @@ public class SceneModeScript : MonoBehaviour {
 		count = 0;
 		ass = 0;
 		
-		bgblack = new Texture2D (0,0);
-		
 		bgblack =LoadTexture2D("bgimage","black");
 		
 		t2d[0]=LoadTexture2D("recallimage","Scenepage");

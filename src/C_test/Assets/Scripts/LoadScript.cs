@@ -97,7 +97,6 @@ public class LoadScript : MonoBehaviour {
 		//第一回フェード モード設定
 		typenum = 1;
 
-		bgblack = new Texture2D(0,0);
 		bgblack = LoadTexture2D("bgimage","black");
 
 		t2d [0] = LoadTexture2D ("saveloadimage", "wall_load");
