@@ -183,7 +183,7 @@ public class SceneModeScript : MonoBehaviour {
 		pos[25]=new Vector2(0f,0f);
 		
 		// アスペクット比変更対応
-		for(int i = 0; i < 26; i++){
+		for(int i = 0; i < size; i++){
 			pos[i].x = pos[i].x + winaspx;
 			pos[i].y = pos[i].y + winaspy;	
 		}

@@ -209,7 +209,7 @@ public class LoadScript : MonoBehaviour {
 		string[] results3 = Directory.GetFiles(Application.dataPath+"/../../GameMaterial/SaveData","*",SearchOption.AllDirectories);
 		if(results3 != null){
 			for(int i=0;i<results3.Length;i++){
-				for(int c=0;c<21;c++){
+				for(int c=0;c<size;c++){
 					if(results3[i].IndexOf("savedata0"+c+"d") >= 0 || results3[i].IndexOf("savedata"+c+"d") >= 0){
 						savedata[c]=1;
 					}
