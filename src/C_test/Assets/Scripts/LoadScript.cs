@@ -206,11 +206,11 @@ public class LoadScript : MonoBehaviour {
 
 	private void ReadSaveData(){
 		// ファイル存在確認
-		string[] results3 = Directory.GetFiles(Application.dataPath+"/../../GameMaterial/SaveData","*",SearchOption.AllDirectories);
-		if(results3 != null){
-			for(int i=0;i<results3.Length;i++){
+		string[] savefiles = Directory.GetFiles(Application.dataPath+"/../../GameMaterial/SaveData","*",SearchOption.AllDirectories);
+		if(savefiles != null){
+			for(int i=0;i<savefiles.Length;i++){
 				for(int c=0;c<size;c++){
-					if(results3[i].IndexOf("savedata0"+c+"d") >= 0 || results3[i].IndexOf("savedata"+c+"d") >= 0){
+					if(savefiles[i].IndexOf("savedata0"+c+"d") >= 0 || savefiles[i].IndexOf("savedata"+c+"d") >= 0){
 						savedata[c]=1;
 					}
 				}
