@@ -688,10 +688,10 @@ public class SceneModeScript : MonoBehaviour {
 	
 	private static Texture2D LoadTexture2D(string folder_name, string file_name)
 	{
-		Texture2D t2d = new Texture2D(0,0);
-		t2d.LoadImage(LoadBytes (Application.dataPath +"/../../GameMaterial/"+folder_name+"/"+file_name+".png"));
+		Texture2D texture = new Texture2D(0,0);
+		texture.LoadImage(LoadBytes (Application.dataPath +"/../../GameMaterial/"+folder_name+"/"+file_name+".png"));
 		
-		return t2d;
+		return texture;
 	}
 	
 	static void LoadSceneConfig () { // Sceneの名前
