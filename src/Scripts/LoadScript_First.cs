@@ -76,7 +76,7 @@ public class FirstScript : MonoBehaviour {
 	private void ChackSaveData()
 	{
 		url = Application.dataPath+"/../../GameMaterial/SaveData";
-		if (!File.Exists (url)) {
+		if (!Directory.Exists (url)) {
 			DirectoryInfo di = new DirectoryInfo (url);
 			di.Create ();
 			StreamWriter sw =
