@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,6 +12,11 @@ public class LoadScreenTests {
 		string page1 = game.Run("scene LoadScene", "wait 0.5", "show");
 		Assert.Contains("label 211 255 380 110 はじまりの朝\n", page1);
 		Assert.DoesNotContain("放課後の屋上", page1);
+		// Hovering off and on again reuses the art already loaded, and makes no new texture.
+		game.Run("move 75 214");
+		Texture page2 = Engine.drawn.Last(d => d.kind == "button" && d.text == "5").texture;
+		game.Run("move 1190 500", "move 75 214");
+		Assert.Same(page2, Engine.drawn.Last(d => d.kind == "button" && d.text == "5").texture);
 		Assert.Contains("label 621 255 380 110 放課後の屋上\n", game.Run("click 75 214", "wait 0.1", "show"));
 		Assert.Equal(2, PlayerPrefs.GetInt("SLPageN"));
 		Assert.Contains("放課後の屋上", game.Run("scene LoadScene", "wait 0.5", "show"));

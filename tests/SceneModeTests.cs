@@ -32,6 +32,10 @@ public class SceneModeTests {
 		using Game game = new Game();
 		game.Run("scene SceneMode", "wait 1.2");
 		Assert.Equal("audio sys_over\n", game.Run("move 1190 340"));
+		// Hovering off and on again reuses the art already loaded, and makes no new texture.
+		Texture cg = Engine.drawn.Last(d => d.kind == "button" && d.text == "1").texture;
+		game.Run("move 1190 500", "move 1190 340");
+		Assert.Same(cg, Engine.drawn.Last(d => d.kind == "button" && d.text == "1").texture);
 		Assert.Equal("CGmode\naudio sys_yes\nlevel CGMode\n", game.Run("click 1190 340", "wait 1.2"));
 		game.Run("scene SceneMode", "wait 1.2");
 		Assert.Equal("config\naudio sys_yes\nlevel SoundMode\n", game.Run("click 1190 500", "wait 1.2"));

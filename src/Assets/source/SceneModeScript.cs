@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Text;
 using System.IO;
 using System;
+using System.Collections.Generic;
 
 public class SceneModeScript : MonoBehaviour {
 	
@@ -47,6 +48,7 @@ public class SceneModeScript : MonoBehaviour {
 	
 	private int CursorNum;
 	private static Texture2D[] t2d;
+	private static Dictionary<string, Texture2D> loaded = new Dictionary<string, Texture2D>();	// 読み込んだ画像(ホバーのたびに作り直さない)
 	
 	private int cfwcnt;
 	private float feedcnt;
@@ -688,8 +690,13 @@ public class SceneModeScript : MonoBehaviour {
 	
 	private static Texture2D LoadTexture2D(string folder_name, string file_name)
 	{
+		string path = Application.dataPath +"/../../GameMaterial/"+folder_name+"/"+file_name+".png";
+		if (loaded.ContainsKey(path)) {
+			return loaded[path];
+		}
 		Texture2D texture = new Texture2D(0,0);
-		texture.LoadImage(LoadBytes (Application.dataPath +"/../../GameMaterial/"+folder_name+"/"+file_name+".png"));
+		texture.LoadImage(LoadBytes (path));
+		loaded[path] = texture;
 		
 		return texture;
 	}

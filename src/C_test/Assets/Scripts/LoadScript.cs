@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -22,6 +23,7 @@ public class LoadScript : MonoBehaviour {
 	private GUIStyle gstyle = new GUIStyle();
 
 	private Texture2D[] t2d;
+	private Dictionary<string, Texture2D> loaded = new Dictionary<string, Texture2D>();	// 読み込んだ画像(ホバーやページ切り替えのたびに作り直さない)
 
 	// セーブファイルが有るかどうかを調べる(1=あり,0=なし)
 	private int[] savedata = new int[21];
@@ -1039,8 +1041,13 @@ public class LoadScript : MonoBehaviour {
 	}
 	
 	public Texture2D LoadTexture2D(string folder_name,string file_name) {
+		string path = Application.dataPath+"/../../GameMaterial/"+folder_name+"/"+file_name+".png";
+		if (loaded.ContainsKey(path)) {
+			return loaded[path];
+		}
 		Texture2D texture = new Texture2D(0,0);
-		texture.LoadImage(LoadBytes(Application.dataPath+"/../../GameMaterial/"+folder_name+"/"+file_name+".png"));
+		texture.LoadImage(LoadBytes(path));
+		loaded[path] = texture;
 		return texture;
 	}
 
